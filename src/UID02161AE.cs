@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using Ixlelin.Framework.Util;
 using Dot.StreamObject;
-using Dot.StreamObject.Expression;
 
 namespace Ixlelin.UserPanel
 {

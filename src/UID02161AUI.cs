@@ -9,11 +9,8 @@ using System.Data.SqlClient;
 using System.Data.Linq;
 
 using Dot.StreamObject;
-using Dot.StreamObject.Expression;
 
 using Ixlelin.Framework;
-using Ixlelin.Framework.Exceptions;
-using Ixlelin.Framework.Web;
 using Ixlelin.Framework.Business;
 using Ixlelin.Framework.UI;
 using Ixlelin.Framework.Util;
