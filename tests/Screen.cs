@@ -68,6 +68,11 @@ namespace Ixlelin.Tests
 		{
 			return HttpUtility.HtmlDecode(Regex.Match(Page, "name=\"" + cName + "\" value=\"([^\"]*)\"").Groups[1].Value);
 		}
+		public Boolean Editable(String cName)
+		{
+			Match m = Regex.Match(Page, "name=\"" + cName + "\"[^>]*>");
+			return m.Success && !m.Value.Contains("readonly");
+		}
 		public String Exceptions { get { return Regex.Match(Page, "<ul class=\"exceptions\">\n(.*?)</ul>", RegexOptions.Singleline).Groups[1].Value; } }
 		public MatchCollection ListRows { get { return Regex.Matches(Page, "<tr class=\"(pointer|)\"><td>.*?</td><td>([^<]*)</td><td>([^<]*)</td>", RegexOptions.Singleline); } }
 	}
