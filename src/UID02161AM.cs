@@ -632,9 +632,13 @@ namespace Ixlelin.UserPanel
           }
           break;
           
-        // ACTIVETAB filters by component only. An empty ITEM_NO leaves it unfiltered, so it
-        // returns the first line overall.
+        // ACTIVETAB filters by whichever key parts are non-empty, as the default case does. With
+        // both empty it returns the first line overall.
         case "ACTIVETAB":
+          if (_Entity.ASSM_NO != "")
+          {
+            objCondition.Equals("ASSM_NO", _Entity.ASSM_NO);
+          }
           if (_Entity.ITEM_NO != "")
           {
             objCondition.Equals("ITEM_NO", _Entity.ITEM_NO);
@@ -1015,7 +1019,8 @@ namespace Ixlelin.UserPanel
       objCondition.Equals("ASSM_NO", _Entity.ASSM_NO);
       objCondition.Equals("ITEM_NO", _Entity.ITEM_NO);
       // Restricts the lookup to rows this user may update, so a row that exists but is not
-      // updatable looks the same as a missing one.
+      // updatable looks the same as a missing one. Verify left TABLE_NAME on a master table.
+      _DataPermission.TABLE_NAME = "EBOMTBM";
       _DataPermission.UpdateCondition(objCondition);
 
       EntityObject objEntityObject = Trans.RetrieveEntity(objRetrieveEntity);

@@ -88,9 +88,7 @@ namespace Ixlelin.UserPanel
 					_XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "ASSM_NO";
 					
 					_UID02161AV.ZZPanels["UID02161A", "lookup"] = _UID02161AV.ZZLookup;
-					// The lookup text is stored under "column" here, not a column name, so an
-					// ACTIVETAB reload gets the search text back as ZZWebOption.
-					_UID02161AV.ZZPanels["UID02161A", "column"] = _UID02161AV.ZZLookup;
+					_UID02161AV.ZZPanels["UID02161A", "column"] = _UID02161AV.ZZWebOption;
 				}
 			}
 			else if(cDefined_Code == "PICKUP") {
