@@ -31,7 +31,7 @@ namespace Ixlelin.Tests
 				s.Post(s.Button("Lookup"), "Txt_Quick_Lookup", "NOTHING");
 				Assert.Equal("", s.Exceptions);
 				Assert.Equal("WHEEL-28", s.Field("Txt_EBOMTBM_ITEM_NO"));
-				Assert.Equal(0, s.ListRows.Count);
+				Assert.Empty(s.ListRows);
 			}
 		}
 
@@ -44,7 +44,7 @@ namespace Ixlelin.Tests
 				Assert.Contains("<option value=\"EBOMTBM.BOM_REFX\">用料編號</option>", s.Page);
 				s.Post(s.Button("Lookup"), "Txt_Quick_Field", "EBOMTBM.ITEM_NO", "Txt_Quick_Lookup", "WHEEL");
 				Assert.Equal("WHEEL-28", s.Field("Txt_EBOMTBM_ITEM_NO"));
-				Assert.Equal(1, s.ListRows.Count);
+				Assert.Single(s.ListRows);
 				s.Open("ZZEventArgs", "RETRIEVE;LOOKUP", "Txt_Quick_Lookup", "FRAME");
 				Assert.Equal("BOLT-M6", s.Field("Txt_EBOMTBM_ITEM_NO"));
 			}
@@ -110,11 +110,7 @@ namespace Ixlelin.Tests
 		public void SearchReturnsTheMatchingLinesWithTheKeysThatPickDecodes()
 		{
 			using (Screen s = Bom()) {
-				StreamContext objTrans = new StreamContext(s.Db);
-				UID02161AM objModel = new UID02161AM();
-				objModel.Trans = objTrans;
-				objModel.ZZLOGON_ID = "DEMO";
-				objModel.Initialize();
+				UID02161AM objModel = s.Model();
 				XEventArgs objArgs = new XEventArgs();
 				objArgs.Top = 5;
 				objArgs.Data["T1"] = "EBOMTBM.ASSM_NO";
@@ -133,7 +129,6 @@ namespace Ixlelin.Tests
 				UID02161AE objRefused = objModel.Search(objArgs, new UID02161AE());
 				Assert.Equal("NotAccessRight", objRefused.Exceptions[0].Logistic);
 				Assert.Empty(objRefused.Wxf.Rows);
-				objTrans.Close();
 			}
 		}
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Xunit;
-using Dot.StreamObject;
 using Ixlelin.UserPanel;
 
 namespace Ixlelin.Tests
@@ -211,11 +210,7 @@ namespace Ixlelin.Tests
 		public void VerifyAndDefaultOfAListHandleEachLineInOrder()
 		{
 			using (Screen s = new Screen()) {
-				StreamContext objTrans = new StreamContext(s.Db);
-				UID02161AM objModel = new UID02161AM();
-				objModel.Trans = objTrans;
-				objModel.ZZLOGON_ID = "DEMO";
-				objModel.Initialize();
+				UID02161AM objModel = s.Model();
 				List<UID02161AE> objLines = new List<UID02161AE> { new UID02161AE(), new UID02161AE() };
 				objLines[0].ASSM_NO = " BIKE-100 ";
 				objLines[0].ITEM_NO = "WHEEL-28";
@@ -231,7 +226,6 @@ namespace Ixlelin.Tests
 				Assert.Equal("Wheel", objDefaulted[0].ITEM_NAME01);
 				Assert.Equal("", objDefaulted[1].ITEM_NAME01);
 				Assert.Equal("City bike", objDefaulted[1].ASSM_NAME01);
-				objTrans.Close();
 			}
 		}
 	}

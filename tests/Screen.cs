@@ -5,7 +5,9 @@ using System.Text.RegularExpressions;
 using System.Web;
 using Mono.Data.Sqlite;
 using Xunit;
+using Dot.StreamObject;
 using Ixlelin.Host;
+using Ixlelin.UserPanel;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -16,13 +18,28 @@ namespace Ixlelin.Tests
 	{
 		public String Db = Path.Combine(Path.GetTempPath(), "UID02161A-" + Guid.NewGuid() + ".db");
 		public String Page = "";
+		StreamContext objTrans;
 
 		public Screen()
 		{
 			Environment.SetEnvironmentVariable("IXLELIN_DB", Db);
 			Program.CreateDatabase(Db);
 		}
-		public void Dispose() { File.Delete(Db); }
+		public void Dispose()
+		{
+			if (objTrans != null) objTrans.Close();
+			File.Delete(Db);
+		}
+		/// <summary>The screen's logic on a context of its own, for the user DEMO.</summary>
+		public UID02161AM Model()
+		{
+			objTrans = new StreamContext(Db);
+			UID02161AM objModel = new UID02161AM();
+			objModel.Trans = objTrans;
+			objModel.ZZLOGON_ID = "DEMO";
+			objModel.Initialize();
+			return objModel;
+		}
 
 		public Int64 Sql(String cSQL, params Object[] objValues)
 		{
