@@ -72,10 +72,9 @@ namespace Ixlelin.UserPanel
     {
       #region Ixlelin.Entity.EBOMTBM Own Verify
 
-      // This comparison uses the values as received, before the trimming below. It throws, so a
-      // line that names itself as its own component ends the whole call with no collected
-      // exceptions.
-      if (_Entity.ASSM_NO == _Entity.ITEM_NO)
+      // Keys are compared trimmed and regardless of case, so spaces or case hide no line that
+      // names itself. It throws, so such a line ends the whole call with no collected exceptions.
+      if (String.Equals(_Entity.ASSM_NO?.Trim(), _Entity.ITEM_NO?.Trim(), StringComparison.OrdinalIgnoreCase))
       {
         throw new LogisticException("ITEM_NO", "AddItSelf", _Entity.ASSM_NO + "," + _Entity.ITEM_NO);
       }
@@ -457,8 +456,8 @@ namespace Ixlelin.UserPanel
       QueryRows objQueryRows = new QueryRows(Trans);
 
       objQueryRows.CommandText = oZZQLite.SQLStatement;
-      // The reader is separately limited to 10 rows, whatever objEventArgs.Top is.
-      objQueryRows.Top = 10;
+      // The reader reads as many rows as the statement is limited to.
+      objQueryRows.Top = cZZSQLStatement.Restrict;
       objQueryRows.Open();
 
       Wxf objWxf = new Wxf();
@@ -662,8 +661,8 @@ namespace Ixlelin.UserPanel
           break;
       }
 
-      // Uses whatever TABLE_NAME is set at this point. Initialize sets EBOMTBM, but any earlier
-      // lookup on this instance leaves PARTBLM or UOMTBLM.
+      // An earlier lookup on this instance leaves TABLE_NAME on PARTBLM or UOMTBLM.
+      _DataPermission.TABLE_NAME = "EBOMTBM";
       _DataPermission.AccessCondition(objCondition);
 
       List<Ixlelin.Entity.EBOMTBMEntity> objEBOMContainer = Trans.RetrieveEntitys<Ixlelin.Entity.EBOMTBMEntity>(objRetrieveEntity);
@@ -794,7 +793,10 @@ namespace Ixlelin.UserPanel
               _Entity.ITEM_NAME01 = objFxEntity.ITEM_NAME01;
               _Entity.ITEM_NAME02 = objFxEntity.ITEM_NAME02;
               _Entity.UOM_CODE = objFxEntity.UOM_CODE;
-              _Entity.UOM_ENG = objFxEntity.UOM_CODE;
+              if (Util.IsNullOrEmpty(_Entity.UOM_ENG))
+              {
+                _Entity.UOM_ENG = objFxEntity.UOM_CODE;
+              }
 
             }//END if(objFxEntity.Verified)
             else
@@ -965,7 +967,10 @@ namespace Ixlelin.UserPanel
             _Entity.ITEM_NAME01 = objFxEntity.ITEM_NAME01;
             _Entity.ITEM_NAME02 = objFxEntity.ITEM_NAME02;
             _Entity.UOM_CODE = objFxEntity.UOM_CODE;
-            _Entity.UOM_ENG = objFxEntity.UOM_CODE;
+            if (Util.IsNullOrEmpty(_Entity.UOM_ENG))
+            {
+              _Entity.UOM_ENG = objFxEntity.UOM_CODE;
+            }
 
           }//END if(objFxEntity.Verified)
           else
@@ -1117,7 +1122,10 @@ namespace Ixlelin.UserPanel
                 _Entity.ITEM_NAME01 = objFxEntity.ITEM_NAME01;
                 _Entity.ITEM_NAME02 = objFxEntity.ITEM_NAME02;
                 _Entity.UOM_CODE = objFxEntity.UOM_CODE;
-                _Entity.UOM_ENG = objFxEntity.UOM_CODE;
+                if (Util.IsNullOrEmpty(_Entity.UOM_ENG))
+                {
+                  _Entity.UOM_ENG = objFxEntity.UOM_CODE;
+                }
 
               }//END if(objFxEntity.Verified)
               else
@@ -1190,7 +1198,8 @@ namespace Ixlelin.UserPanel
       objCondition.Equals("ASSM_NO", _Entity.ASSM_NO);
       objCondition.Equals("ITEM_NO", _Entity.ITEM_NO);
       // Rows the user may not delete are not found, and they get the same DataNotFd as a missing
-      // row.
+      // row. An earlier lookup on this instance leaves TABLE_NAME on a master table.
+      _DataPermission.TABLE_NAME = "EBOMTBM";
       _DataPermission.DeleteCondition(objCondition);
 
       EntityObject objEntityObject = Trans.RetrieveEntity(objRetrieveEntity);

@@ -206,7 +206,7 @@ namespace Ixlelin.UserPanel
 			if(_readSetting){
 			_WebOption.Add("ZZLOOKUP_ANY_COLUMN", _Captions.Caption(UID_CODE,"lbl_ZZLOOKUP_ANY_COLUMN"));
 			_WebOption.STATUS_CODE = "HIDDEN";
-			_WebOption.VIEW_STAGEU_CODE = "HIDDEN";
+			_WebOption.VIEW_STATUS_CODE = "HIDDEN";
 			}
 			// These six option keys must stay in step with the _Columns list built in Render,
 			// which is used for the any-column search.

@@ -61,8 +61,10 @@ namespace Ixlelin.Tests
 		public void ALinkOpensTheLineOnlyOnTheFirstRequestAndEditOpensTheDataFields()
 		{
 			using (Screen s = Bom()) {
+				s.Sql("UPDATE EBOMTBM SET UOM_ENG = 'KG' WHERE ITEM_NO = 'WHEEL-28'");
 				s.Open("lnk_EBOMTBM_ASSM_NO", "BIKE-100", "lnk_EBOMTBM_ITEM_NO", "WHEEL-28");
 				Assert.Equal("WHEEL-28", s.Field("Txt_EBOMTBM_ITEM_NO"));
+				Assert.Equal("KG", s.Field("Txt_EBOMTBM_UOM_ENG"));
 				Assert.False(s.Editable("Txt_EBOMTBM_ENG_QPE"));
 				s.Post("lnk_EBOMTBM_ASSM_NO=BIKE-100", "Txt_EBOMTBM_ASSM_NO", "FRAME-28", "Txt_EBOMTBM_ITEM_NO", "BOLT-M6");
 				Assert.Equal("FRAME-28", s.Field("Txt_EBOMTBM_ASSM_NO"));
@@ -115,6 +117,7 @@ namespace Ixlelin.Tests
 		[InlineData("BIKE-100", "SEAT-1", "1", "", "ITEM_NO DataNotFd SEAT-1")]
 		[InlineData("BIKE-100", "BOLT-M6", "1", "BOX", "UOM_ENG DataNotFd BOX")]
 		[InlineData("BIKE-100", "BIKE-100", "1", "", "ITEM_NO AddItSelf BIKE-100,BIKE-100")]
+		[InlineData(" BIKE-100", "BIKE-100", "1", "", "ITEM_NO AddItSelf")]
 		[InlineData("BIKE-100", "WHEEL-28", "1", "", "ASSM_NO DataExist BIKE-100")]
 		public void AddRefusesAnIncompleteUnknownSelfNamingOrExistingLine(String cAssm, String cItem, String cQpe, String cUom, String cException)
 		{

@@ -1,5 +1,7 @@
 using System;
 using Xunit;
+using Ixlelin.Framework.Util;
+using Ixlelin.UserPanel;
 
 namespace Ixlelin.Tests
 {
@@ -34,6 +36,25 @@ namespace Ixlelin.Tests
 				s.Open("ZZEventArgs", "UPDATE", "Txt_EBOMTBM_ASSM_NO", "BIKE-100", "Txt_EBOMTBM_ITEM_NO", "FRAME-28", "Txt_EBOMTBM_ENG_QPE", "5");
 				Assert.Contains("ASSM_NO DataNotFd", s.Exceptions);
 				Assert.Equal(0, s.Sql("SELECT COUNT(*) FROM EBOMTBM WHERE ENG_QPE = 5"));
+			}
+		}
+
+		[Fact]
+		public void RetrieveAndDeleteApplyTheDataRightsOfTheLinesAfterAVerify()
+		{
+			using (Screen s = new Screen()) {
+				s.Line("BIKE-100", "FRAME-28");
+				s.Sql("INSERT INTO ZZDATARIGHT (LOGON_ID, TABLE_NAME, SECURITY_CODE1) VALUES ('DEMO', 'EBOMTBM', 'S1')");
+				UID02161AM objModel = s.Model();
+				objModel.Trans.Writeable = true;
+				UID02161AE objLine = new UID02161AE();
+				objLine.ASSM_NO = "BIKE-100";
+				objLine.ITEM_NO = "FRAME-28";
+				objModel.Verify(objLine);
+				Assert.Equal("Unproven", objModel.Retrieves(new XEventArgs(), objLine).DATA_STATUS_CODE);
+				objModel.Verify(objLine);
+				objLine.Exceptions.Clear();
+				Assert.Equal("DataNotFd", objModel.Delete(objLine).Exceptions[0].Logistic);
 			}
 		}
 
