@@ -202,8 +202,8 @@ namespace Ixlelin.UserPanel
 			// If the setting is missing, it defaults to YES. When it is on, the any-column choice
 			// is added as the first option and the option list is hidden, so every quick lookup
 			// searches all listed columns.
-			bool _readSetting = zzsetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
-			if(_readSetting){
+			bool LookupAnyColumn = zzsetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
+			if(LookupAnyColumn){
 			_WebOption.Add("ZZLOOKUP_ANY_COLUMN", _Captions.Caption(UID_CODE,"lbl_ZZLOOKUP_ANY_COLUMN"));
 			_WebOption.STATUS_CODE = "HIDDEN";
 			_WebOption.VIEW_STATUS_CODE = "HIDDEN";
@@ -223,12 +223,12 @@ namespace Ixlelin.UserPanel
 			_WebLookup.DbName = DbName;
 			_WebLookup.XWebOption = _WebOption;
 			oWindow.AddLookUp(_WebLookup);
-			XOption XOption = new XOption();
-			XOption.UID_CODE = UID_CODE;
-			XOption.Trans = Trans;
-			XDepend XDepend = new XDepend();
-			XDepend.UID_CODE = UID_CODE;
-			XDepend.Trans = Trans;
+			XOption objXOption = new XOption();
+			objXOption.UID_CODE = UID_CODE;
+			objXOption.Trans = Trans;
+			XDepend objXDepend = new XDepend();
+			objXDepend.UID_CODE = UID_CODE;
+			objXDepend.Trans = Trans;
 			ZZCDF objZZCDF = new ZZCDF();
 			objZZCDF.UID_CODE = UID_CODE;
 			objZZCDF.Trans = Trans;
@@ -600,8 +600,8 @@ namespace Ixlelin.UserPanel
 			_Captions.Caption(UID_CODE,"lbl_XUID_CODE");
 			// Dependencies are processed only after all fixed, site and permission fields exist,
 			// and are attached before the form is handed to the window.
-			XDepend.Process();
-			oXForm.AddXDepend(XDepend.Depends);
+			objXDepend.Process();
+			oXForm.AddXDepend(objXDepend.Depends);
 			oWindow.AddWebForm(oXForm);
 			_WebCellsPanel.ZZMUKI_EDITION = IXLELIN_EDITION;
 			_WebCellsPanel.Name = "Wxf";
