@@ -134,7 +134,7 @@ namespace Ixlelin.UserPanel
 		public List<LogisticException> Exceptions = new List<LogisticException>();
 		
 		/// <summary>
-		/// Data Attiribute Code
+		/// Data Attribute Code
 		/// <summary>
 		private String _DATA_ATVT_CODE = "";
 		public String DATA_ATVT_CODE {
