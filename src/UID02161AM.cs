@@ -525,8 +525,6 @@ namespace Ixlelin.UserPanel
         return _Entity;
       }
 
-      List < UID02161AE > objEntities = new List < UID02161AE >();
-
       objRetrieveEntity = new CriteriaRetrieve(typeof(Ixlelin.Entity.EBOMTBMEntity));
       // Only the first row is read below, but up to Top rows are fetched.
       objRetrieveEntity.Top = objEventArgs.Top; 

@@ -338,7 +338,6 @@ namespace Ixlelin.UserPanel
 
 			//BasicAction, 初始化相關欄位
 			base.DbName          = _UID02161AV.DbName;
-		    base.DbName          = _UID02161AV.DbName;
 			base.ZZEventArgs     = _UID02161AV.ZZEventArgs;
 			base.ZZVIEW_STATUS_CODE = _UID02161AV.ZZVIEW_STATUS_CODE;
 			_UID02161AM.ZZLOGON_ID  = _UID02161AV.ZZLOGON_ID;
